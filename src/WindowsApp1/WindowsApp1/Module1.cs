@@ -16,9 +16,9 @@ namespace WindowsApp1
         [DllImport("ausb.dll", EntryPoint = "ausb_end", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
         public static extern int ausb_end();
         [DllImport("ausb.dll", EntryPoint = "ausb_write", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        public static extern int ausb_write32(int lnghDev, int lngpWrtBuffer, int lngCnt);
+        public static extern int ausb_write32(int lnghDev, System.IntPtr lngpWrtBuffer, int lngCnt);
         [DllImport("ausb.dll", EntryPoint = "ausb_read", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        public static extern int ausb_read32(int lnghDev, int lngpRdBuffer, int lngCnt, ref int lngRdCnt);
+        public static extern int ausb_read32(int lnghDev, System.IntPtr lngpRdBuffer, int lngCnt, ref int lngRdCnt);
         [DllImport("ausb.dll", EntryPoint = "ausb_clear", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
         public static extern int ausb_clear(int lnghDev);
         [DllImport("ausb.dll", EntryPoint = "ausb_trigger", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
@@ -40,7 +40,7 @@ namespace WindowsApp1
 
             long i;
             int iLen;
-            long lnginBuffAdr;
+            System.IntPtr lnginBuffAdr;
             byte[] strWrtBuffer;
             System.Runtime.InteropServices.GCHandle pinnedArray;
 
@@ -52,8 +52,8 @@ namespace WindowsApp1
                 strWrtBuffer[i] = checked((byte)Strings.Asc(Strings.Mid(strCmd, (int)(i + 1), 1)));
 
             pinnedArray = System.Runtime.InteropServices.GCHandle.Alloc(strWrtBuffer, System.Runtime.InteropServices.GCHandleType.Pinned);
-            lnginBuffAdr = (int)pinnedArray.AddrOfPinnedObject().ToInt32();
-            functionReturnValue = (int)ausb_write32((int)lnghDev, (int)lnginBuffAdr, (int)iLen);
+            lnginBuffAdr = pinnedArray.AddrOfPinnedObject();
+            functionReturnValue = (int)ausb_write32((int)lnghDev, lnginBuffAdr, (int)iLen);
             pinnedArray.Free();
 
             return functionReturnValue;
@@ -65,7 +65,7 @@ namespace WindowsApp1
 
             byte[] strRdBuffer;
 
-            long lnginBuffAdr;
+            System.IntPtr lnginBuffAdr;
             int intRdCnt;
             System.Runtime.InteropServices.GCHandle pinnedArray;
 
@@ -73,9 +73,9 @@ namespace WindowsApp1
             // Blank buffer
             strRdBuffer = new byte[Conversions.ToInteger((lngCnt + 1L) + 1L)];
             pinnedArray = System.Runtime.InteropServices.GCHandle.Alloc(strRdBuffer, System.Runtime.InteropServices.GCHandleType.Pinned);
-            lnginBuffAdr = (int)pinnedArray.AddrOfPinnedObject().ToInt32();
+            lnginBuffAdr = pinnedArray.AddrOfPinnedObject();
             intRdCnt = (int)lngRdCnt;
-            functionReturnValue = (int)ausb_read32((int)lnghDev, (int)lnginBuffAdr, (int)lngCnt, ref intRdCnt);
+            functionReturnValue = (int)ausb_read32((int)lnghDev, lnginBuffAdr, (int)lngCnt, ref intRdCnt);
             lngRdCnt = intRdCnt;
             pinnedArray.Free();
 

@@ -45,7 +45,7 @@ static int readingAt(long index, char *line)
 
 static int isOpen(int hDev)
 {
-    return started && opened && hDev == MYID;
+    return opened && hDev == MYID;
 }
 
 int ausb_start(int timeout)

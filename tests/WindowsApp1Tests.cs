@@ -52,9 +52,9 @@ public class WindowsApp1Tests : IDisposable
         {
             frmMain.Show();
             frmMain.Button1.PerformClick();
-            Assert.Equal("+1.23456E+03", frmMain.TextBox1.Text.TrimEnd('\0'));
+            Assert.Equal("+1.23456E+03", frmMain.TextBox1.Text);
             frmMain.Button1.PerformClick();
-            Assert.Equal("-7.5E-01", frmMain.TextBox1.Text.TrimEnd('\0'));
+            Assert.Equal("-7.5E-01", frmMain.TextBox1.Text);
         }
     }
 

@@ -83,7 +83,7 @@ namespace WindowsApp1
 
             if (functionReturnValue == 0)
             {
-                strReadDt = Encoding.Default.GetString(strRdBuffer);
+                strReadDt = Encoding.Default.GetString(strRdBuffer, 0, (int)lngRdCnt);
             }
 
             return functionReturnValue;

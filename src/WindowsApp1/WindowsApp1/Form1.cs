@@ -34,12 +34,12 @@ namespace WindowsApp1
             try
             {
                 // Initialization (ausb_start)
-                if (ausb_start((int)TMOUT) != 0)
+                if (ausb_start(TMOUT) != 0)
                     throw new Exception("ausb_start");
 
                 // Open specified USB device (ausb_open)
                 int intDev = (int)lnghDev;
-                int intOpenResult = ausb_open(ref intDev, (int)MYID);
+                int intOpenResult = ausb_open(ref intDev, MYID);
                 lnghDev = intDev;
                 if (intOpenResult != 0)
                     throw new Exception("ausb_open");
@@ -57,7 +57,7 @@ namespace WindowsApp1
                     usbRead(lnghDev, ref strRead);
                     int strVal = Conversions.ToInteger(strRead);
 
-                    if ((strVal & (int)16L) != 0) break;
+                    if ((strVal & 16) != 0) break;
                 }
 
                 // Read (ausb_read)
@@ -89,10 +89,9 @@ namespace WindowsApp1
         }
         private void usbRead(long lngDev, ref string strRcvDt)
         {
-            ref string refstrRcvDt = ref strRcvDt;
             long lngRdCnt = default;
             long lngDtCnt = Strings.Len(strRcvDt);
-            if (ausb_read(ref lngDev, ref refstrRcvDt, ref lngDtCnt, ref lngRdCnt) != 0)
+            if (ausb_read(ref lngDev, ref strRcvDt, ref lngDtCnt, ref lngRdCnt) != 0)
                 throw new Exception("ausb_read");
         }
 

@@ -53,7 +53,7 @@ namespace WindowsApp1
 
             pinnedArray = System.Runtime.InteropServices.GCHandle.Alloc(strWrtBuffer, System.Runtime.InteropServices.GCHandleType.Pinned);
             lnginBuffAdr = pinnedArray.AddrOfPinnedObject();
-            functionReturnValue = (int)ausb_write32((int)lnghDev, lnginBuffAdr, (int)iLen);
+            functionReturnValue = ausb_write32((int)lnghDev, lnginBuffAdr, iLen);
             pinnedArray.Free();
 
             return functionReturnValue;
@@ -75,7 +75,7 @@ namespace WindowsApp1
             pinnedArray = System.Runtime.InteropServices.GCHandle.Alloc(strRdBuffer, System.Runtime.InteropServices.GCHandleType.Pinned);
             lnginBuffAdr = pinnedArray.AddrOfPinnedObject();
             intRdCnt = (int)lngRdCnt;
-            functionReturnValue = (int)ausb_read32((int)lnghDev, lnginBuffAdr, (int)lngCnt, ref intRdCnt);
+            functionReturnValue = ausb_read32((int)lnghDev, lnginBuffAdr, (int)lngCnt, ref intRdCnt);
             lngRdCnt = intRdCnt;
             pinnedArray.Free();
 

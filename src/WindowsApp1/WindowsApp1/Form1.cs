@@ -63,8 +63,8 @@ namespace WindowsApp1
                 // Read (ausb_read)
                 usbRead(lnghDev, ref strRdDt);
 
-                strRdDt = Strings.Replace(strRdDt, '\r'.ToString(), "", 1, -1, CompareMethod.Binary);
-                strRdDt = Strings.Replace(strRdDt, '\n'.ToString(), "", 1, -1, CompareMethod.Binary);
+                strRdDt = Strings.Replace(strRdDt, "\r", "", 1, -1, CompareMethod.Binary);
+                strRdDt = Strings.Replace(strRdDt, "\n", "", 1, -1, CompareMethod.Binary);
                 this.TextBox1.Text = strRdDt;
                 // Close specified USB device (ausb_close)
                 if (ausb_close(System.Convert.ToInt32(lnghDev)) != 0)

@@ -55,9 +55,9 @@ namespace WindowsApp1
                     usbWrite(lnghDev, "*STB?");
 
                     usbRead(lnghDev, ref strRead);
-                    int strVal = Conversions.ToInteger(strRead);
+                    int intSTB = Conversions.ToInteger(strRead);
 
-                    if ((strVal & 16) != 0) break;
+                    if ((intSTB & 16) != 0) break;
                 }
 
                 // Read (ausb_read)

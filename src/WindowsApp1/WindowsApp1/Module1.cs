@@ -41,17 +41,17 @@ namespace WindowsApp1
             long i;
             int iLen;
             System.IntPtr lnginBuffAdr;
-            byte[] strWrtBuffer;
+            byte[] bytWrtBuffer;
             System.Runtime.InteropServices.GCHandle pinnedArray;
 
 
             iLen = Strings.Len(strCmd);
-            strWrtBuffer = new byte[iLen + 1 + 1];
+            bytWrtBuffer = new byte[iLen + 1 + 1];
 
             for (i = 0; i < iLen; i++)
-                strWrtBuffer[i] = checked((byte)Strings.Asc(Strings.Mid(strCmd, (int)(i + 1), 1)));
+                bytWrtBuffer[i] = checked((byte)Strings.Asc(Strings.Mid(strCmd, (int)(i + 1), 1)));
 
-            pinnedArray = System.Runtime.InteropServices.GCHandle.Alloc(strWrtBuffer, System.Runtime.InteropServices.GCHandleType.Pinned);
+            pinnedArray = System.Runtime.InteropServices.GCHandle.Alloc(bytWrtBuffer, System.Runtime.InteropServices.GCHandleType.Pinned);
             lnginBuffAdr = pinnedArray.AddrOfPinnedObject();
             functionReturnValue = ausb_write32((int)lnghDev, lnginBuffAdr, iLen);
             pinnedArray.Free();
@@ -63,7 +63,7 @@ namespace WindowsApp1
         {
             int functionReturnValue = default;
 
-            byte[] strRdBuffer;
+            byte[] bytRdBuffer;
 
             System.IntPtr lnginBuffAdr;
             int intRdCnt;
@@ -71,8 +71,8 @@ namespace WindowsApp1
 
 
             // Blank buffer
-            strRdBuffer = new byte[Conversions.ToInteger((lngCnt + 1L) + 1L)];
-            pinnedArray = System.Runtime.InteropServices.GCHandle.Alloc(strRdBuffer, System.Runtime.InteropServices.GCHandleType.Pinned);
+            bytRdBuffer = new byte[Conversions.ToInteger((lngCnt + 1L) + 1L)];
+            pinnedArray = System.Runtime.InteropServices.GCHandle.Alloc(bytRdBuffer, System.Runtime.InteropServices.GCHandleType.Pinned);
             lnginBuffAdr = pinnedArray.AddrOfPinnedObject();
             intRdCnt = (int)lngRdCnt;
             functionReturnValue = ausb_read32((int)lnghDev, lnginBuffAdr, (int)lngCnt, ref intRdCnt);
@@ -83,7 +83,7 @@ namespace WindowsApp1
 
             if (functionReturnValue == 0)
             {
-                strReadDt = Encoding.Default.GetString(strRdBuffer, 0, (int)lngRdCnt);
+                strReadDt = Encoding.Default.GetString(bytRdBuffer, 0, (int)lngRdCnt);
             }
 
             return functionReturnValue;

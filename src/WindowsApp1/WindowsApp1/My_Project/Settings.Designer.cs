@@ -2,7 +2,6 @@ using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using Microsoft.VisualBasic.ApplicationServices;
 using Microsoft.VisualBasic.CompilerServices;
@@ -14,7 +13,7 @@ namespace WindowsApp1.My
     {
         private static bool addedHandler;
         private static MySettings defaultInstance = ((MySettings)(Synchronized(new MySettings())));
-        private static object addedHandlerLockObject = RuntimeHelpers.GetObjectValue(new object());
+        private static object addedHandlerLockObject = new object();
 
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         [DebuggerNonUserCode]

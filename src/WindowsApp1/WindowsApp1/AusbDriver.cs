@@ -83,7 +83,7 @@ namespace WindowsApp1
 
             if (functionReturnValue == 0)
             {
-                strReadDt = Encoding.Default.GetString(bytRdBuffer, 0, (int)lngRdCnt);
+                strReadDt = Encoding.Default.GetString(bytRdBuffer, 0, intRdCnt);
             }
 
             return functionReturnValue;
